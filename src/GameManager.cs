@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour in the code shown.
+/// </summary>
+public class GameManager : MonoBehaviour {
+
+    // Start is called before the first frame update
+    void Start () {        
+    }
+
+    // Update is called once per frame
+    void Update () {
+        
+    }
+}

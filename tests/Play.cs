@@ -22,7 +22,7 @@ public abstract class Play : IDisposable
     {
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
         Console.SetOut(output);
-        UnityEngine.Random.InitState(7);
+        UnityEngine.Random.InitState(1);
         Input.touching = false;
         Input.acceleration = Vector3.zero;
         Restart();

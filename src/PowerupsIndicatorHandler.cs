@@ -49,15 +49,14 @@ public class PowerupsIndicatorHandler : MonoBehaviour
     public void ActivatePowerupIndicatorOfType(PICKABLE ptype){
         PowerupIndicator slotToActivate = null;
         bool areadyActiated = false;
-        // Takes the first free slot and also checks whether any slot already holds this type.
+        // Takes the first free slot and also checks whether a slot in use already holds this type.
         foreach (var slot in slots)
         {
             if(slot.isFree && slotToActivate == null){
                 slotToActivate = slot;
             }
-            // A freed slot keeps its old type, so an earlier power-up of the same type can block a
-            // new indicator from appearing.
-            if(slot.type == ptype){
+            // A freed slot keeps its old type, so only a slot in use counts.
+            if(slot.type == ptype && !slot.isFree){
                 areadyActiated = true;
             }
         }

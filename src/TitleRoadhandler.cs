@@ -60,7 +60,7 @@ public class TitleRoadhandler : MonoBehaviour
 	{
 		Tile tmpTile = null;
 
-		int maxIndex = spawnableEasyTiles.Length - 1;
+		int maxIndex = spawnableEasyTiles.Length;
 		int tmpIndex = Random.Range(0, maxIndex);
 		tmpTile = Instantiate(spawnableEasyTiles[tmpIndex]) as Tile;
 

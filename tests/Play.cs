@@ -84,13 +84,16 @@ public abstract class Play : IDisposable
     }
 
     /// <summary>
-    /// Lays a copy of the stage's tile with that obstacle on the road just ahead of the car.
+    /// Lays a copy of the road's tile with that obstacle so that the obstacle stands just ahead of
+    /// the car.
     /// </summary>
-    protected static void PlaceAhead(OBSTACLE type, STAGE stage = STAGE.STAGE1)
+    protected static void PlaceAhead(OBSTACLE type)
     {
-        Tile tile = UnityEngine.Object.Instantiate(RoadManager.getInstance.spawnableTiles.First(t => t.myStage == stage && t.name.Contains(type.ToString())));
-        tile.transform.position = new Vector3(CarAt.x, 0, CarAt.z + 1);
+        Tile tile = UnityEngine.Object.Instantiate(RoadManager.getInstance.spawnableTiles.First(t => t.name == "STAGE1" + type + "Tile"));
+        tile.transform.position = new Vector3(CarAt.x, 0, CarAt.z - 4);
     }
+
+    protected static STAGE NewestTileStage => UnityEngine.Object.FindObjectsOfType<Tile>().OrderBy(t => t.transform.position.z).Last().myStage;
 
     /// <summary>
     /// Brings the road's hidden group of that power-up back just ahead of the car, and drives into it.

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class SaveTests : Play
@@ -26,5 +27,29 @@ public class SaveTests : Play
         Assert.Equal(0, Save.GetPlayerCoins());
         Assert.True(Save.allCars[3].isPurchased);
         Assert.Equal(2, Save.playerUpgrades[2].currentLevel);
+    }
+
+    /// <summary>
+    /// R12 of shared/JOBS.md; the save is read back from its file once the kept copy is gone.
+    /// </summary>
+    [Fact]
+    public void R12_ProgressAndSettingsSurviveARestart()
+    {
+        SaveManager.AddCoins(1000);
+        SaveManager.AddPlayerXP(100);
+        SaveManager.AddPlayerXP(50);
+        SaveManager.PurchaseCar(1);
+        SaveManager.SelectCar(1);
+        SaveManager.UpgradeItem(Save.playerUpgrades[2]);
+        Do("press SettingsTab", "press SfxButton");
+        PlayerPrefs.SetInt("bestscore", 321);
+        Restart();
+
+        Assert.Equal((400, 2, 50), (Save.GetPlayerCoins(), Save.GetPlayerLevel(), Save.GetPlayerXP()));
+        Assert.True(Save.allCars[1].isPurchased && Save.allCars[1].isSelected && !Save.allCars[0].isSelected);
+        Assert.Equal(2, Save.playerUpgrades[2].currentLevel);
+        Assert.Equal(("400", "2", "Best Score \n321"), (Text("CoinsText"), Text("LevelText"), Text("BestScoreText")));
+        Do("press SettingsTab");
+        Assert.Equal("sfx off", Image("SfxButton").sprite.name);
     }
 }

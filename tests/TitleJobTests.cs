@@ -145,7 +145,7 @@ public class TitleJobTests : Play
         Restart();
         Do("press SocialTab");
         Application.platform = RuntimePlatform.LinuxPlayer;
-        Assert.Equal(4, Object.FindObjectsOfType<Button>().Count(button => button.name.EndsWith("sButton") && !button.interactable));
+        Assert.DoesNotContain(new[] { "LeaderboardsButton", "AchievementsButton", "MissionsButton", "FreeLivesButton" }, button => Find<Button>(button).interactable);
     }
 
     [Fact]

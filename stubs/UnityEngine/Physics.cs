@@ -7,14 +7,13 @@ namespace UnityEngine
 {
     public class Collider : Behaviour
     {
-        public Vector3 center;
         public Vector3 size = new Vector3(1, 1, 1);
         public bool isTrigger;
 
         internal bool Overlaps(Collider other, Vector3 otherPosition)
         {
-            Vector3 a = transform.position + center;
-            Vector3 b = otherPosition + other.center;
+            Vector3 a = transform.position;
+            Vector3 b = otherPosition;
             return System.Math.Abs(a.x - b.x) < (size.x + other.size.x) / 2
                 && System.Math.Abs(a.y - b.y) < (size.y + other.size.y) / 2
                 && System.Math.Abs(a.z - b.z) < (size.z + other.size.z) / 2;
@@ -27,7 +26,6 @@ namespace UnityEngine
 
     public class ControllerColliderHit
     {
-        public Collider collider { get; internal set; }
     }
 
     public class CharacterController : Collider
@@ -56,7 +54,7 @@ namespace UnityEngine
                 }
                 else
                 {
-                    gameObject.SendToAll("OnControllerColliderHit", new ControllerColliderHit { collider = wall });
+                    gameObject.SendToAll("OnControllerColliderHit", new ControllerColliderHit());
                 }
             }
             transform.position = position;

@@ -72,8 +72,6 @@ namespace UnityEngine
         OSXPlayer,
         WindowsPlayer,
         LinuxPlayer,
-        Android,
-        IPhonePlayer,
         TizenPlayer
     }
 

@@ -113,30 +113,35 @@ public class CarController : MonoBehaviour {
                 // crash shake plays out.
                 maxspeed = 0;
                 isGameOver = true;
+                CameraShake.isShaking = true;
                 brokenMirror.SetActive(true);
                 AudioManager.getInstance.PlayEffect(SOUNDEFFECT.CARCRASH);
                 break;
             case OBSTACLE.VEHICLE:
                 maxspeed = 0;
                 isGameOver = true;
+                CameraShake.isShaking = true;
                 brokenMirror.SetActive(true);
                 AudioManager.getInstance.PlayEffect(SOUNDEFFECT.CARCRASH);
                 break;
             case OBSTACLE.DUSTBIN:
                 maxspeed = 0;
                 isGameOver = true;
+                CameraShake.isShaking = true;
                 brokenMirror.SetActive(true);
                 AudioManager.getInstance.PlayEffect(SOUNDEFFECT.CARCRASH);
                 break;
             case OBSTACLE.ROCK:
                 maxspeed = 0;
                 isGameOver = true;
+                CameraShake.isShaking = true;
                 brokenMirror.SetActive(true);
                 AudioManager.getInstance.PlayEffect(SOUNDEFFECT.CARCRASH);
                 break;
             case OBSTACLE.Cone:
                 maxspeed = 0;
                 isGameOver = true;
+                CameraShake.isShaking = true;
                 brokenMirror.SetActive(true);
                 AudioManager.getInstance.PlayEffect(SOUNDEFFECT.CARCRASH);
                 break;

@@ -78,7 +78,6 @@ public class CarPanelHandler : MonoBehaviour
             else
             {
                 TitleHandler.getInstance.ShowNotEnoughCoins();
-                AudioManager.getInstance.PlayEffect(SOUNDEFFECT.NOCOINS);
             }
         }
         UpdateCar();

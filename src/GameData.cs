@@ -530,12 +530,11 @@ public class Upgrade
 	}
 	
 	/// <summary>
-	/// There is no bounds check: a currentLevel above 9 throws IndexOutOfRangeException here,
-	/// unlike GetIsLocked and GetUnlocksAtLevel.
+	/// currentLevel counts from 1, so level 1 lasts durations[0] and the full level 10 durations[9].
 	/// </summary>
 	public int GetDuration()
 	{
-		return durations [currentLevel];
+		return durations [currentLevel - 1];
 	}
 
 	/// <summary>

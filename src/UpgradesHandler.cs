@@ -273,7 +273,6 @@ public class UpgradesHandler : MonoBehaviour {
             {
                 //Fail
                 TitleHandler.getInstance.ShowNotEnoughCoins();
-                AudioManager.getInstance.PlayEffect(SOUNDEFFECT.NOCOINS);
             }
         }
     }

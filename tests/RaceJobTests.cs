@@ -74,7 +74,7 @@ public class RaceJobTests : Play
         PickUp(PICKABLE.SHIELD);
         Assert.Equal(new[] { "double score", "shield" }, new[] { "PowerupSlot1", "PowerupSlot2" }.Select(slot => Image(slot).sprite.name));
         Assert.True(Shown("ShieldOverlay") && Car.isDoubleScoreActivated);
-        // Both last 6 s at upgrade level 1.
+        // Both last 5 s at upgrade level 1.
         Do("wait 6");
         Assert.False(Shown("PowerupSlot1") || Shown("PowerupSlot2") || Shown("ShieldOverlay") || Car.isDoubleScoreActivated);
     }
@@ -89,7 +89,7 @@ public class RaceJobTests : Play
         Do("wait 3");
         Assert.True(CarAt.z - z > 40);
         Assert.Equal(2.3f, Car.cameraFollow.distance, 2);
-        // Nitrous lasts 6 s at upgrade level 1.
+        // Nitrous lasts 5 s at upgrade level 1.
         Do("wait 3");
         Assert.DoesNotContain("NitrusButton is off", Host.Display());
         Assert.False(Car.isNitrusActivated);
@@ -108,6 +108,15 @@ public class RaceJobTests : Play
         Do("wait 1.5");
         Assert.Equal(coins, Save.GetPlayerCoins());
         Assert.True(Shown("ContinueScreen") && !Shown("BrokenMirror"));
+    }
+
+    [Fact]
+    public void R6_ACrashBeforeTheCarIsUpToSpeedEndsTheRunToo()
+    {
+        Do("press PlayButton");
+        PlaceAhead(OBSTACLE.BARREL);
+        Do("wait 2");
+        Assert.True(Shown("ContinueScreen"));
     }
 
     [Fact]

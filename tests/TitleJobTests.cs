@@ -112,11 +112,22 @@ public class TitleJobTests : Play
         Do("press RaceTab");
         DriveInLeftLane();
         PickUp(PICKABLE.SHIELD);
-        // Shield level 2 lasts 7 s, a second more than level 1.
-        Do("wait 6.5");
+        // Shield level 2 lasts 6 s, a second more than level 1.
+        Do("wait 5.5");
         Assert.True(Shown("ShieldOverlay"));
         Do("wait 0.5");
         Assert.False(Shown("ShieldOverlay"));
+    }
+
+    [Fact]
+    public void T5_AFullUpgradeLastsItsLongestInTheRace()
+    {
+        Save.playerUpgrades[(int)UPGRADETYPE.SHIELD].currentLevel = 10;
+        DriveInLeftLane();
+        PickUp(PICKABLE.SHIELD);
+        // Level 10 lasts 15 s, the table's last entry.
+        Do("wait 14.5");
+        Assert.True(Shown("ShieldOverlay"));
     }
 
     [Fact]

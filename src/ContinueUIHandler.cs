@@ -12,14 +12,14 @@ public class ContinueUIHandler : MonoBehaviour
     public UnityEngine.UI.Button continueWithCoinsBtn;
     public UnityEngine.UI.Button watchVideoBtn;
     public UnityEngine.UI.Text   continueWithCoins;
-    private bool    isClikced;
+    private bool    isClicked;
     private bool    isVideoAvailable;
     private int     count           = 3;
     private int     requireCoins    = 100;
 
     void OnEnable()
     {
-        isClikced = false;
+        isClicked = false;
         UpdateUI();
         // Waits one second after showing before the countdown starts.
         Invoke("StartCounter", 1);
@@ -78,7 +78,7 @@ public class ContinueUIHandler : MonoBehaviour
         while(count>0)
         {
             // While a button has been pressed the countdown freezes instead of ending.
-            if(!isClikced)
+            if(!isClicked)
             {
                 count--;
                 counter.text = count.ToString();
@@ -87,7 +87,7 @@ public class ContinueUIHandler : MonoBehaviour
             yield return new WaitForSeconds(1) ;
         }
         // With no press after three seconds, the flow falls through to the game-over screen.
-        if(!isClikced)
+        if(!isClicked)
         {
             this.gameObject.SetActive(false);
             gameOverUI.SetActive(true);
@@ -109,7 +109,7 @@ public class ContinueUIHandler : MonoBehaviour
     public void OnClickContinueWithCoins()
     {
         AudioManager.getInstance.PlayEffect(SOUNDEFFECT.UITAP);
-        isClikced = true;
+        isClicked = true;
         // Coins are deducted before the car resets, so the reset reads the lowered balance as its
         // coin baseline.
         SaveManager.DeductCoins(requireCoins);
@@ -120,6 +120,6 @@ public class ContinueUIHandler : MonoBehaviour
     public void OnClickWatchVideo()
     {
         AudioManager.getInstance.PlayEffect(SOUNDEFFECT.UITAP);
-        isClikced = true;
+        isClicked = true;
     }
 }

@@ -173,11 +173,11 @@ public class GameData
 	{
 		List<LevelUpReward> rewards = new List<LevelUpReward> ();
 		
-		foreach(LevelUpReward ruw in levelUpRewards)
+		foreach(LevelUpReward reward in levelUpRewards)
 		{
-		  if(ruw.unlockAtLevel == level)
+		  if(reward.unlockAtLevel == level)
 			{
-				rewards.Add(ruw);	
+				rewards.Add(reward);	
 			}
 		}
 		
@@ -190,16 +190,16 @@ public class GameData
 	/// </summary>
 	public int GetPlayerCarFuelLevel()
 	{
-		int tmp = 0;
+		int fuelLevel = 0;
 		foreach(Car car in allCars)
 		{
 			if(car.isSelected == true)
 			{
-				tmp = car.fuelLevel;
+				fuelLevel = car.fuelLevel;
 				break;
 			}
 		}
-		return tmp;
+		return fuelLevel;
 	}
 	
 	/// <summary>

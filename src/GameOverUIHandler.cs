@@ -14,7 +14,7 @@ public class GameOverUIHandler : MonoBehaviour
     public Text playerLevel;
     public Text totalCoins;
     public Image xpBar;
-    bool startContinuosUpdate;
+    bool startContinuousUpdate;
 
     public Text currentScoretxt;
     public Text BestScoretxt ;
@@ -36,7 +36,7 @@ public class GameOverUIHandler : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        startContinuosUpdate = false;
+        startContinuousUpdate = false;
         levelUpUI.SetActive(false);
         coinsCounter = 0;
         xpCounter = 0;
@@ -152,7 +152,7 @@ public class GameOverUIHandler : MonoBehaviour
             levelUpUI.SetActive(true);
             // After a level-up, Update refreshes the coin total every frame so it picks up the
             // reward coins added by the level-up panel.
-            startContinuosUpdate = true;
+            startContinuousUpdate = true;
         }
 
         replayBtn.interactable = true;
@@ -163,7 +163,7 @@ public class GameOverUIHandler : MonoBehaviour
 
 
     private void Update(){
-        if(startContinuosUpdate){
+        if(startContinuousUpdate){
             totalCoins.text = SaveManager.getGameData().GetPlayerCoins().ToString();
         }
     }

@@ -48,7 +48,7 @@ public class PowerupsIndicatorHandler : MonoBehaviour
 
     public void ActivatePowerupIndicatorOfType(PICKABLE ptype){
         PowerupIndicator slotToActivate = null;
-        bool areadyActiated = false;
+        bool alreadyActivated = false;
         // Takes the first free slot and also checks whether a slot in use already holds this type.
         foreach (var slot in slots)
         {
@@ -57,13 +57,13 @@ public class PowerupsIndicatorHandler : MonoBehaviour
             }
             // A freed slot keeps its old type, so only a slot in use counts.
             if(slot.type == ptype && !slot.isFree){
-                areadyActiated = true;
+                alreadyActivated = true;
             }
         }
 
         // When every slot is busy, or the type is already shown, nothing changes. The effect
         // itself is still applied by the caller.
-        if(slotToActivate != null && !areadyActiated){
+        if(slotToActivate != null && !alreadyActivated){
             slotToActivate.isFree = false;
             slotToActivate.type = ptype;
             // FUEL and any other type match no case, so they would show the slot with its previous

@@ -234,10 +234,8 @@ public class GameData
 	/// </summary>
 	public int GetRequiredXPForCurrentLevel()
 	{ 
-		int tmp = 0;
 		float x = Constants.InitialProgressionValue * Mathf.Pow(2.71828f,playerLevel*Constants.ProgressionConstant);
-		tmp = (int)(Mathf.Floor(x/100f)*100f);
-		return tmp;
+		return (int)(Mathf.Floor(x/100f)*100f);
 	}
 	
 	public int GetPlayerXP()
@@ -545,11 +543,10 @@ public class Upgrade
 	public bool GetIsLocked()
 	{
 		bool lockType = true;
-		int level = currentLevel;
 		
-		if (level <= 9)
+		if (currentLevel <= 9)
 		{
-			if(SaveManager.getGameData().GetPlayerLevel()<unlockInfo[level])
+			if(SaveManager.getGameData().GetPlayerLevel()<unlockInfo[currentLevel])
 			{
 				lockType=true;
 			}else{
@@ -568,16 +565,15 @@ public class Upgrade
 	/// </summary>
 	public int GetUnlocksAtLevel()
 	{
-		int tmp = 0;
-		int level = currentLevel;
+		int unlocksAt;
 
-		if (level <= 9)
+		if (currentLevel <= 9)
 		{
-			tmp = unlockInfo[level];
+			unlocksAt = unlockInfo[currentLevel];
 		}else{
-			tmp = -1;
+			unlocksAt = -1;
 		}
-		return tmp;
+		return unlocksAt;
 	}
 
 	/// <summary>
@@ -585,10 +581,7 @@ public class Upgrade
 	/// </summary>
 	public int GetCurrentUnlockPrice()
 	{
-		int tmp = 0;
-		int level = currentLevel;
-		tmp = prices[level];
-		return tmp;
+		return prices[currentLevel];
 	}
 }
 

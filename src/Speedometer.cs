@@ -24,7 +24,7 @@ public class Speedometer : MonoBehaviour
 		{
 			if (_instance == null) 
 			{
-				_instance = FindObjectOfType(typeof(Speedometer)) as Speedometer;
+				_instance = FindObjectOfType<Speedometer>();
 			}
 			return _instance;
 		}

@@ -58,20 +58,18 @@ public class TitleRoadhandler : MonoBehaviour
 
 	void SpawnTile(int tileIndex = 0)
 	{
-		Tile tmpTile = null;
-
 		int maxIndex = spawnableEasyTiles.Length;
-		int tmpIndex = Random.Range(0, maxIndex);
-		tmpTile = Instantiate(spawnableEasyTiles[tmpIndex]) as Tile;
+		int randomIndex = Random.Range(0, maxIndex);
+		Tile newTile = Instantiate(spawnableEasyTiles[randomIndex]);
 
 		//Next, we move the tile to the place it belongs, to a specific Z
-		tmpTile.transform.position = new Vector3(0, 0, spawnZ);
+		newTile.transform.position = new Vector3(0, 0, spawnZ);
 		//Inside Unity's hierarchy, our Road GameObject is going to be the parent of all of our tiles, it is easier this way since the Unity's hierarchy is going to be as clean as it could be. 
-		tmpTile.transform.parent = transform;
+		newTile.transform.parent = transform;
 		//The tile is moved to its corresponding place and then spawnZ is updated to the place where the next tile should be.
-		spawnZ += tmpTile.tileLength;
+		spawnZ += newTile.tileLength;
 		//Finally, we add the new Tile into the "activeTiles", since it is an active Tile.
-		activeTiles.Add(tmpTile);
+		activeTiles.Add(newTile);
 
 	}
 

@@ -277,9 +277,9 @@ public class GameData
 	}
 
 	/// <summary>
-	/// All five types share the same price and duration tables. Only unlockInfo differs, listing
-	/// the player level each upgrade level needs. Each array holds 10 entries, so valid upgrade
-	/// levels are 0 to 9.
+	/// All five types share the same price table, and all but the magnet the same durations.
+	/// unlockInfo differs, listing the player level each upgrade level needs. Each array holds 10
+	/// entries, entry i for upgrade level i + 1.
 	/// </summary>
 	void InitializePlayerUpgrades(Upgrade playerUpgrade , UPGRADETYPE type)
 	{
@@ -577,7 +577,7 @@ public class Upgrade
 	}
 
 	/// <summary>
-	/// There is no bounds check here either, so a maxed upgrade with currentLevel 10 throws.
+	/// There is no bounds check here, so a maxed upgrade with currentLevel 10 throws.
 	/// </summary>
 	public int GetCurrentUnlockPrice()
 	{

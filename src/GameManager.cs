@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds no behaviour in the code shown.
+/// Holds no behaviour yet.
 /// </summary>
 public class GameManager : MonoBehaviour {
 
